@@ -25,6 +25,7 @@ namespace Agilent.SA.PlatformDatabase
         public enum ModelId
         {
             PC                   = 0,        // Virtual platform model for python client
+            CANNON               = 2456,
             EXT                  = 6607,     // EXT (uses same PDB as EXA, changes to EXM if in EXM only mode)
             E6630                = 6630,     // Virtual platform model for python client (uses EXM PDB)
             EXM                  = 6640,     // EXM
@@ -45,6 +46,7 @@ namespace Agilent.SA.PlatformDatabase
             CXA_m                = 9290,     // A new cable mode platform
             CANNON2              = 9420,     // Single Channel Cannon (MxA)
             CANNON2_5            = 9421,     // Dual Channel Cannon (PXA)
+            VXM,
         }
 
         #endregion

@@ -9,7 +9,7 @@ namespace Agilent.SA.PlatformDatabase
 {
     public class ZorroDatabase
     {
-        public static void Initialize(HWCapability.CompleteEventArgs hwCapability, Hashtable data, PlatformDatabase.ModelId model)
+        public static void Initialize(Agilent.SAPhysics.HWCapability.CompleteEventArgs hwCapability, Hashtable data, PlatformDatabase.ModelId model)
         {
             double[] stepUp125Seq = new double[]
             {

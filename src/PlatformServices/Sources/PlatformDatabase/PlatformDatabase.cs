@@ -418,32 +418,5 @@ namespace Agilent.SA.PlatformDatabase
                 req.Complete -= completeHandler;
             }
         }
-
-	    public enum ModelId
-        {
-            CXA,
-            MXA,
-            EXA,
-            PXA,
-            MXE,             // was 9038, for 8.x release
-            PXA2,            // was 9031, for 7.2 release
-            PXE,
-            EXT,
-            MWT,
-            NFA,
-            PC,
-            UXM,
-            X8920,
-            CANNON,         // 2456
-            CANNON2,        // 2530
-            CANNON2_5,      // 2570 30GHz model
-            UXA,
-	        UXA_41B,
-            CXA_m,
-            VXM,
-            EXM,
-            E6630,
-            EXF
-        }
 	}
 }
