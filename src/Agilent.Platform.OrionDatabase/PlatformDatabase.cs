@@ -254,7 +254,7 @@ namespace Agilent.SA.PlatformDatabase
             m_platformData[CommonKeys.UsbDevicesInfo] = usbDevicesInfo;
 
             // use simulation of a Strato if enabled.
-            if (UnsupportedFeature.Enabled("ExternalDif_Sim"))
+            if (UsbSimulateExtDif || UnsupportedFeature.Enabled("ExternalDif_Sim"))
             {
                 var strato = new Hashtable();
                 SimulateExtDif(strato);
@@ -485,6 +485,67 @@ namespace Agilent.SA.PlatformDatabase
             var dataString = sizpsi.ToStringAll();
             foreach (var line in dataString.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
                 Debug.WriteLine(line);
+        }
+
+        /// <summary>
+        /// Sets the entries that follow from the hardware capability and the model: the nominal stop frequency,
+        /// the DIF availability and bandwidths, the LO mapping, and the noise figure and mixer rating data.
+        /// </summary>
+        /// <param name="model">The platform model.</param>
+        protected void CommonInit(ModelId model)
+        {
+            m_platformData[CommonKeys.StopDefaultNominal] = Math.Min(m_hwData.MaxFrequency, ExportMaxFreq);
+
+            m_platformData["WBDIFAvailable"] = false;
+            m_platformData["DIFB40MAvailable"] = false;
+            Hashtable standardDif = null;
+            foreach (Hashtable ht in m_hwData.DIFCapability)
+            {
+                switch ((string)ht[CommonKeys.Name])
+                {
+                    case "WideBandIF":
+                        m_platformData["WBDIFAvailable"] = true;
+                        m_platformData["WBDIFMaxIFBw"] = ht[CommonKeys.MaxIFBw];
+                        break;
+                    case "MediumBandIF":
+                        m_platformData["DIFB40MAvailable"] = true;
+                        m_platformData["DIFB40MCapabilities"] = ht.Clone();
+                        break;
+                    case "DIF25MHz":
+                        standardDif = ht;
+                        break;
+                    case "DIF10MHz":
+                        standardDif = standardDif ?? ht;
+                        break;
+                }
+            }
+            if (standardDif != null)
+            {
+                m_platformData["MaxInfoBWForFftSweep"] = standardDif[CommonKeys.MaxIFBw];
+            }
+
+            switch (model)
+            {
+                case ModelId.MXA:
+                    m_platformData["LOMapping"] = new DualLoopLoMapping();
+                    break;
+                case ModelId.PXA:
+                case ModelId.PXA2:
+                case ModelId.PXE:
+                case ModelId.UXA:
+                case ModelId.UXA_41B:
+                    m_platformData["LOMapping"] = new DdsLoopLoMapping();
+                    break;
+                case ModelId.CANNON2_5:
+                    m_platformData["LOMapping"] = new FixedLoMapping();
+                    break;
+                default:
+                    m_platformData["LOMapping"] = new SingleLoopLoMapping();
+                    break;
+            }
+
+            CreateInstNFData();
+            CreateInstMmrData();
         }
 
         /// <summary>
