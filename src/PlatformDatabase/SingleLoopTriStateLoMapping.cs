@@ -94,7 +94,7 @@ namespace Agilent.SA.PlatformDatabase
             // span in octave
             double spanInOctave = Math.Log(stop / start, 2);
             // distance of center freq from the spanThreshold in octave
-            double cfInOctave = Math.Log(Math.Sqrt(stop * start / spanThreshold), 2);
+            double cfInOctave = Math.Log(Math.Sqrt(stop * start) / spanThreshold, 2);
 
             if (stop < spanThreshold)
             {
