@@ -371,6 +371,10 @@ namespace Agilent.SA.PlatformDatabase
                         result = defaultValue;
                     }
                 }
+                else
+                {
+                    result = defaultValue;
+                }
             }
 
             return result;

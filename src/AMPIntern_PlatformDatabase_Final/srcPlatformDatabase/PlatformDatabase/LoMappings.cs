@@ -210,7 +210,7 @@ namespace Agilent.SA.PlatformDatabase
 
         public override string NarrowReadback
         {
-            get { return "< 90 kHz"; }
+            get { return "< " + NARROW_FREQ.ToString() + " kHz"; }
         }
 
         public override string WideReadback
