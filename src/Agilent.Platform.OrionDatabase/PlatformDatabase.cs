@@ -364,14 +364,7 @@ namespace Agilent.SA.PlatformDatabase
             if (RegHelper.TryGetKeyValue<string>(RegistryKeys.FPGA, valueName, out UserFpgaLoadDefaultString, result.ToString()))
             {
                 // Convert the string to the loading choice to return it
-                if (Enum.TryParse<FpgaLoadingChoices>(UserFpgaLoadDefaultString, out result))
-                {
-                    if (result == FpgaLoadingChoices.Unknown)
-                    {
-                        result = defaultValue;
-                    }
-                }
-                else
+                if (!Enum.TryParse<FpgaLoadingChoices>(UserFpgaLoadDefaultString, out result) || result == FpgaLoadingChoices.Unknown)
                 {
                     result = defaultValue;
                 }
