@@ -24,7 +24,7 @@ namespace Agilent.SA.PlatformDatabase
         /// <param name="ifBandwidth">Optional parameter used for high phase noise optimized mode selection</param>
         /// <param name="tableSelection">Phase noise mapping table selection (extended Q or not)</param>
         /// <returns></returns>
-        LOMode Mapping(int userSelectedRule, AcquisitionTech sweepType, double span, double ifBandwidth=Double.NaN, PNOMappingTable tableSelection = PNOMappingTable.Standard);
+        LOMode Mapping(int userSelectedRule, AcquisitionTech sweepType, double span, double ifBandwidth=Double.NaN, PNOMappingTable tableSelection = PNOMappingTable.Default);
 
         /// <summary>
         /// Change auto rule when attenuation is too low.

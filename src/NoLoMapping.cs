@@ -11,7 +11,7 @@ namespace Agilent.SA.PlatformDatabase
     /// </summary>
     public class NoLoMapping : BaseLoMapping
     {
-        public override LOMode Mapping(int userSelectedRule, AcquisitionTech sweepType, double span, double ifBandwidth = double.NaN, PNOMappingTable tableSelection = PNOMappingTable.eDefaultTable)
+        public override LOMode Mapping(int userSelectedRule, AcquisitionTech sweepType, double span, double ifBandwidth = double.NaN, PNOMappingTable tableSelection = PNOMappingTable.Default)
         {
             return LOMode.Narrow;
         }

@@ -12,7 +12,7 @@ namespace Agilent.SA.PlatformDatabase
     public class SingleLoopNoWideLoMapping : SingleLoopTriStateLoMapping
     {
 
-        public override LOMode Mapping(int userSelectedRule, AcquisitionTech sweepType, double span, double ifBandwidth = double.NaN, PNOMappingTable tableSelection = PNOMappingTable.eDefaultTable)
+        public override LOMode Mapping(int userSelectedRule, AcquisitionTech sweepType, double span, double ifBandwidth = double.NaN, PNOMappingTable tableSelection = PNOMappingTable.Default)
         {
             if (sweepType == AcquisitionTech.Msr)
             {

@@ -15,7 +15,7 @@ namespace Agilent.SA.PlatformDatabase
         private const double NARROW_FREQ = 70;
         private const double WIDE_FREQ = 100;
 
-        public override LOMode Mapping(int userSelectedRule, AcquisitionTech sweepType, double span, double ifBandwidth = double.NaN, PNOMappingTable tableSelection = PNOMappingTable.eDefaultTable)
+        public override LOMode Mapping(int userSelectedRule, AcquisitionTech sweepType, double span, double ifBandwidth = double.NaN, PNOMappingTable tableSelection = PNOMappingTable.Default)
         {
             if (sweepType == AcquisitionTech.Msr)
             {

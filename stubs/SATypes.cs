@@ -47,13 +47,11 @@ namespace Agilent.SA.Types
     }
 
     /// <summary>
-    /// Phase noise optimization mapping tables; Standard, eDefaultTable and Default name one table.
+    /// Phase noise optimization mapping tables.
     /// </summary>
     public enum PNOMappingTable
     {
         Default = 0,
-        Standard = Default,
-        eDefaultTable = Default,
         BalanceLow = 1,
     }
 

@@ -105,7 +105,7 @@ namespace Agilent.SA.PlatformDatabase.Tests
         {
             Assert.NotNull(new DdsLoopLoMapping().GetMappingTable(PNOMappingTable.BalanceLow));
             Assert.Null(new SingleLoopLoMapping().GetMappingTable(PNOMappingTable.BalanceLow));
-            Assert.Equal(PNORules.NarrowLoopBW, new SingleLoopLoMapping().GetMappingTable(PNOMappingTable.Standard)[(int)PhaseNoiseOpt.LowSpur]);
+            Assert.Equal(PNORules.NarrowLoopBW, new SingleLoopLoMapping().GetMappingTable(PNOMappingTable.Default)[(int)PhaseNoiseOpt.LowSpur]);
         }
 
         [Fact]
