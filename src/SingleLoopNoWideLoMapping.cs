@@ -23,7 +23,7 @@ namespace Agilent.SA.PlatformDatabase
             {
                 switch (userSelectedRule)
                 {
-                    case 2 /*Narrow*/:
+                    case SA.CentralRule.Narrow:
                         return LOMode.Narrow;
                     default /*case 1: auto Modeso no break*/:
                         return LOMode.Wide;
@@ -41,7 +41,7 @@ namespace Agilent.SA.PlatformDatabase
                 }
             }
 
-            if (userSelectedRule == 2)
+            if (userSelectedRule == SA.CentralRule.Narrow)
                 return LOMode.Narrow;
             return LOMode.Wide;
         }

@@ -26,9 +26,9 @@ namespace Agilent.SA.PlatformDatabase
             {
                 switch (userSelectedRule)
                 {
-                    case 2 /*Narrow*/:
+                    case SA.CentralRule.Narrow:
                         return LOMode.Narrow;
-                    case 3 /*Wide*/:
+                    case SA.CentralRule.Wide:
                         return LOMode.Wide;
                     default /*case 1: auto Modeso no break*/:
                         return LOMode.Infer;
@@ -47,9 +47,9 @@ namespace Agilent.SA.PlatformDatabase
                 return LOMode.Infer;
             }
 
-            if (userSelectedRule == 2)
+            if (userSelectedRule == SA.CentralRule.Narrow)
                 return LOMode.Narrow;
-            if (userSelectedRule == 3)
+            if (userSelectedRule == SA.CentralRule.Wide)
                 return LOMode.Wide;
             return LOMode.Infer;
         }
