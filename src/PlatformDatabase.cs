@@ -163,7 +163,7 @@ namespace Agilent.SA.PlatformDatabase
                 {
                     m_model = ModelId.X8920;
                 }
-                else if (m_modelStr.StartsWith("E7515A".Substring(0,5))) 
+                else if (m_modelStr.StartsWith("E7515")) 
                 {
                     m_model = ModelId.UXM;
                 }
