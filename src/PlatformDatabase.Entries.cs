@@ -136,7 +136,6 @@ namespace Agilent.SA.PlatformDatabase
 
                 if (m_hwData.USBDevicesInfo[i].ContainsKey("ID"))
                 {
-                    usbDevicesInfo[i][UsbExternalDeviceField.ID] = new Guid();
                     usbDevicesInfo[i][UsbExternalDeviceField.ID] = (Guid)m_hwData.USBDevicesInfo[i]["ID"];
                 }
 
@@ -381,8 +380,7 @@ namespace Agilent.SA.PlatformDatabase
 
         private void OnCompleteHwCapability(object sender, object args)
         {
-            var hwEventArgs = (Agilent.SAPhysics.HWCapability.CompleteEventArgs)args;
-            m_hwData = hwEventArgs;
+            m_hwData = (Agilent.SAPhysics.HWCapability.CompleteEventArgs)args;
             HwCapabilitySanityCheck(m_hwData);
 
             m_wait.Set();
@@ -397,10 +395,10 @@ namespace Agilent.SA.PlatformDatabase
 
         private void OnCompleteVersionInfo(object sender, object args)
         {
-            var CompleteEventArgs = (Agilent.SAPhysics.VersionInformation.CompleteEventArgs)args;
+            var completeEventArgs = (Agilent.SAPhysics.VersionInformation.CompleteEventArgs)args;
             try
             {
-                m_hwAssemblies = CompleteEventArgs.HardwareAssemblies;
+                m_hwAssemblies = completeEventArgs.HardwareAssemblies;
             }
             catch // Any exceptions will just be caught in the calling thread so the wait handle doesn't sit around forever.
             {
@@ -413,10 +411,10 @@ namespace Agilent.SA.PlatformDatabase
 
         private void OnCompatibleSourceComplete(object sender, object args)
         {
-            var CompleteEventArgs = (Agilent.SAPhysics.CompatibleSources.CompleteEventArgs)args;
+            var completeEventArgs = (Agilent.SAPhysics.CompatibleSources.CompleteEventArgs)args;
             try
             {
-                m_compatibleSources = CompleteEventArgs.CompatibleSources;
+                m_compatibleSources = completeEventArgs.CompatibleSources;
             }
             catch // Any exceptions will just be caught in the calling thread so the wait handle doesn't sit around forever.
             {
@@ -429,10 +427,10 @@ namespace Agilent.SA.PlatformDatabase
 
         private void OnScanInternalComplete(object sender, object args)
         {
-            var CompleteEventArgs = (Agilent.SAPhysics.CompatibleSources.CompleteEventArgs)args;
+            var completeEventArgs = (Agilent.SAPhysics.CompatibleSources.CompleteEventArgs)args;
             try
             {
-                m_tgCompatible = CompleteEventArgs.CompatibleSources;
+                m_tgCompatible = completeEventArgs.CompatibleSources;
             }
             catch // Any exceptions will just be caught in the calling thread so the wait handle doesn't sit around forever.
             {
@@ -461,8 +459,8 @@ namespace Agilent.SA.PlatformDatabase
 
         private void OnCompleteReqTypesList(object sender, object args)
         {
-            var CompleteEventArgs = (Agilent.Physics.RequestTypesList.RequestTypesListEventArgs)args;
-            m_supportedRequestTypes = CompleteEventArgs.ValidRequestsList;
+            var completeEventArgs = (Agilent.Physics.RequestTypesList.RequestTypesListEventArgs)args;
+            m_supportedRequestTypes = completeEventArgs.ValidRequestsList;
             m_wait.Set();
         }
         
@@ -473,13 +471,13 @@ namespace Agilent.SA.PlatformDatabase
                         orderby pInfo.Name
                         select pInfo;
 
-            var sizpsi = new SortedList<string, object>();
+            var propertyValues = new SortedList<string, object>();
             foreach (var prop in props)
             {
-                sizpsi.Add(prop.Name, prop.GetValue(obj, null));
+                propertyValues.Add(prop.Name, prop.GetValue(obj, null));
             }
 
-            var dataString = sizpsi.ToStringAll();
+            var dataString = propertyValues.ToStringAll();
             foreach (var line in dataString.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
                 Debug.WriteLine(line);
         }
