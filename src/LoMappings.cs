@@ -37,10 +37,6 @@ namespace Agilent.SA.PlatformDatabase
             {
                 mappingTable = (Hashtable)_mappingTables[mappingTableSelection];
             }
-            else
-            {
-                string w32 = "Selected PNOMappingTable, " + mappingTableSelection.ToString() + ", not present.";
-            }
             return mappingTable;
         }
 
